@@ -1,0 +1,9 @@
+/// <summary>
+/// Purchase outcome callbacks, identified by the product SKU string.
+/// </summary>
+public interface IGSSInAppPurchases
+{
+	void PurchaseSuccessful(string sku);
+	
+	void PurchaseFailed(string sku);
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Opens the toys shopping UI on entry and closes it once both items are inactive.
+/// </summary>
+public class Shopping3dToys : MonoBehaviour
+{
+    public GameObject Toys2D, item1, item2, ShoppingScroll, BucketSet,FP, NextTrigger;
+
+   
+
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+
+            Toys2D.SetActive(true);
+            ShoppingScroll.SetActive(true);
+            BucketSet.SetActive(true);
+
+        }
+
+    }
+
+    private void OnTriggerStay(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+
+           
+            // The toys UI stays open while either item object is still active.
+            if (item1.activeSelf || item2.activeSelf)
+            {
+                                
+            }
+            else
+            {
+                // With both items gone, closes the UI, hides this marker and enables the next
+                // trigger.
+                Toys2D.SetActive(false);
+                ShoppingScroll.SetActive(false);
+                BucketSet.SetActive(false);
+                gameObject.GetComponent<MeshRenderer>().enabled = false;
+                FP.SetActive(false);
+                NextTrigger.SetActive(true);
+
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; Start and Update do nothing.
+/// </summary>
+public class buyitem : MonoBehaviour 
+{
+    // Use this for initialization
+    void Start () 
+    {
+	
+	}
+	
+	// Update is called once per frame
+    void Update () 
+    {
+	
+	}
+}
