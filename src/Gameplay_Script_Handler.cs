@@ -117,13 +117,13 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             SoundManager_Script._instance.playMusic_Sound(SoundManager_Script._instance.gpSound);
             SoundManager_Script._instance.gameObject.GetComponent<AudioListener>().enabled = true;
         }
+        //Selecting Level Prefs i.e. Current Level Based on Data From Main Menu
+        selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
         //Consoli Log Screen & Hide Banner Event
         Debug.Log("Hide Banner and Log Screen Event Call Sent");
         ConsoliGSSUtills.logScreen("User started playing : " + selectedLevel_Prefs);
         ConsoliGSSUtills.hideBanner();
 
-        //Selecting Level Prefs i.e. Current Level Based on Data From Main Menu
-        selectedLevel_Prefs = PlayerPrefs.GetInt("Selected_level", 1);
         //Checking Unlocked Level
         unlockedLevel_Prefs = PlayerPrefs.GetInt("unlockLevel", 1);
         //Setting Normal Time Scale

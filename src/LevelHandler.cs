@@ -21,6 +21,7 @@ public class LevelHandler : MonoBehaviour
     public GameObject vehicleControls;
     public GameObject FPSPlayer;
     public GameObject FPSControls;
+    public GameObject TransformationButton;
 
     public bool personLevel;
     public bool vehicleLevel;
@@ -106,6 +107,7 @@ public class LevelHandler : MonoBehaviour
     }
     public void ShowTransformationbutton()
     {
+        TransformationButton.SetActive(true);
     }
     public void StartTransform()
     {

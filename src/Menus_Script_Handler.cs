@@ -69,7 +69,7 @@ public class Menus_Script_Handler : MonoBehaviour , IGSSInAppPurchases
     public GSSInAppPurchases gssInApp;
 
     /// <summary>
-    /// Declared as a shared handle but never assigned in this class.
+    /// The menu in the loaded scene, set in Awake; the store and vehicle selection reach it here.
     /// </summary>
     public static Menus_Script_Handler msh;
 
@@ -90,6 +90,7 @@ public class Menus_Script_Handler : MonoBehaviour , IGSSInAppPurchases
     // Use this for initialization
     void Awake()
     {
+        msh = this;
         ConsoliAdsobject.SetActive(true);
         Time.timeScale = 1;
         aboutUs_Text_UI.text = aboutUs_text;
@@ -184,15 +185,15 @@ public class Menus_Script_Handler : MonoBehaviour , IGSSInAppPurchases
     {
         SoundManager_Script._instance.playMusic_Sound(SoundManager_Script._instance.mmSound);
         StartCoroutine(loadScreenDisplay());
-        showMainMenuAds();
         // A flag left by gameplay opens level selection directly on return and arms the next
-        // main-menu interstitial.
+        // main-menu interstitial; it is read before showMainMenuAds, which clears it.
         if (PlayerPrefs.GetString("Coming_From_GP").Equals("Yes"))
         {
             playButton();
             PlayerPrefs.DeleteKey("Coming_From_GP");
             PlayerPrefs.SetInt("ChartBoastPart", 1);
         }
+        showMainMenuAds();
         // The music call repeats the one at the top of Start.
         SoundManager_Script._instance.playMusic_Sound(SoundManager_Script._instance.mmSound);
         SoundManager_Script._instance.volumeSilder = volumeSilder_ref;
@@ -406,9 +407,9 @@ public class Menus_Script_Handler : MonoBehaviour , IGSSInAppPurchases
     {
         playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel", 1);
 
-        // A saved value above level.Length would index past the array; purchases and ads stop at
-        // level.Length only through the button hiding.
-        for (int i = 0; i < playerPrefUnlockValue; i++)
+        // A saved value above level.Length (finishing the last level) unlocks no more than the
+        // level buttons there are.
+        for (int i = 0; i < playerPrefUnlockValue && i < level.Length; i++)
         {
             level[i].transform.GetChild(0).gameObject.SetActive(false);
             level[i].transform.GetComponent<Button>().interactable = true;
