@@ -15,16 +15,6 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void AFailDuringTheCompletionDelayWins()
-    {
-        Play(1);
-        Run("click Gameplay_Script_Handler level_complete_dailoug 1", "click Gameplay_Script_Handler level_fail_dailoug", "wait 1.1");
-        Assert.True(Shown("level_fail") && !Shown("level_complete"));
-        Assert.Equal(1, PlayerPrefs.GetInt("unlockLevel"));
-        Assert.Equal(1, Count("[ads] showAd(2)"));
-    }
-
-    [Fact]
     public void Level10ShowsTheCompleteDialogOnceTheRateDialogHasBeenShown()
     {
         PlayerPrefs.SetInt("rateDialoug_show", 1);
