@@ -62,9 +62,12 @@ public static class Commands
     }
 
     /// <summary>Calls a public method on the first active component of that type, as a UI button
-    /// does, and prints what it returns.</summary>
+    /// does, and prints what it returns. A button never answers for the billing store nor sets the
+    /// coin balance.</summary>
     static void Click(string type, string method, string arg)
     {
+        if (typeof(IGSSInAppPurchases).GetMethod(method) != null || (type == "MyStoreHandler" && method == "setTotalCoins"))
+            throw new ArgumentException(method + " is the store's to call (its billing answers and coin balance); purchases go only through the billing stand-in");
         var script = Host.Objects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null)
             ?? throw new ArgumentException("no active " + type);
         var m = script.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1))

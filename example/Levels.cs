@@ -63,6 +63,7 @@ public static class Levels
         var carSpot = Trigger<LevelTaskHandler>("L2_carSpot", level, false);
         var truckEnter = Trigger<PlayerEntering_Car>("playerTruckEnter", level, false);
         truckEnter.enableThirdPersonControl = true;
+        truckEnter.transform.position = new Vector3(200, 0, 50);
         gsh.playerTruckEnter = truckEnter.gameObject;
         var finish = FinishPoint(2, level, false);
         firstSpot.OnFireObject = Obj("houseFire", level, false);
@@ -103,6 +104,7 @@ public static class Levels
         handler.policeVehicle = Obj("policeVehicle", level, false);
         Obj("Body", handler.policeVehicle.transform);
         Fill(handler, level, "FighterMom");
+        handler.Player.position = new Vector3(400, 0, 40);
         return FinishPoint(4, level, true);
     }
 

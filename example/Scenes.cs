@@ -106,7 +106,7 @@ public static class Scenes
         gsh.thirdPersonPlayer_father = Body<vThirdPersonController>("thirdPersonPlayer_father");
         gsh.thirdPersonPlayer_Son = Body<vThirdPersonController>("thirdPersonPlayer_Son");
         gsh.thirdPersonPlayer_Daughter = Body<vThirdPersonController>("thirdPersonPlayer_Daughter");
-        gsh.playerCar = Body<RCC_CarControllerV3>("playerCar");
+        gsh.playerCar = Body<RCC_CarControllerV3>("playerCar", true);
         gsh.playerFireTruck = Body<RCC_CarControllerV3>("playerFireTruck");
         gsh.hoseInHand_Person = Obj("hoseInHand_Person", null, false);
         gsh.hoseInHand_Person.AddComponent<ValueOfSlider>().rayDistance = 20;
@@ -230,10 +230,11 @@ public static class Scenes
 
     static InAppItem[] Skus(params string[] ids) { return ids.Select(id => new InAppItem { ID = id }).ToArray(); }
 
-    /// <summary>A character or car: tagged Player, with a collider and a rigidbody.</summary>
-    static GameObject Body<T>(string name) where T : Component
+    /// <summary>A character or car: tagged Player, with a collider and a rigidbody. Characters
+    /// stay hidden until their level shows them; the scene shows the car.</summary>
+    static GameObject Body<T>(string name, bool active = false) where T : Component
     {
-        var g = Obj(name, null, false);
+        var g = Obj(name, null, active);
         g.tag = "Player";
         g.AddComponent<T>();
         g.AddComponent<BoxCollider>();

@@ -9,7 +9,7 @@ using UnityEngine;
 namespace ConsoliDLL
 {
     /// <summary>What the two store wrappers share.</summary>
-    public static class AdNetwork
+    internal static class AdNetwork
     {
         public static void Call(string call)
         {

@@ -32,7 +32,7 @@ public class iTween : MonoBehaviour
 {
     Vector3 from, to;
     float duration, elapsed;
-    public bool moving;
+    bool moving;
 
     public static void MoveTo(GameObject target, Vector3 position, float time)
     {

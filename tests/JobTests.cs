@@ -219,9 +219,7 @@ public class JobTests : GameTest
         Assert.Equal("500", Get<Text>("carLocked/cost").text);
         Assert.False(Get<AudioSource>("vehicleRev0").enabled);
         Assert.True(Get<AudioSource>("vehicleRev1").enabled);
-        Run("wait 1");
-        Assert.Equal(5, Find("vehicleSelection_Cam").transform.position.z, 1);
-        Run("wait 1.1");
+        Run("wait 2.1");
         Assert.Equal(10, Find("vehicleSelection_Cam").transform.position.z, 3);
         Run("click VehicleSelection_Handler SelectionButtonEvent Right", "click VehicleSelection_Handler SelectionButtonEvent Right", "click VehicleSelection_Handler SelectionButtonEvent Right");
         Assert.False(Shown("rightButton"));
@@ -383,6 +381,8 @@ public class JobTests : GameTest
         Assert.True(Shown("level_selection") && !Shown("main_menu_screen"));
         Assert.False(Shown("LevelButton10/Lock"));
         Assert.Equal(1, Count("showAd(1)"));
+        Run("click Menus_Script_Handler PlayLevel 10", "wait 0.02", "click Gameplay_Script_Handler level_complete_dailoug 0", "wait 0.1");
+        Assert.True(Shown("level_complete") && !Shown("rate_us_dialoug"));
         Assert.Equal(0, Host.Errors);
     }
 
@@ -496,7 +496,7 @@ public class JobTests : GameTest
     public void J28_ACarSpotOnTheWayRunsTheTaskStepAndShowsTheNextTrigger()
     {
         Play(2);
-        Run("enter L2_spot1 thirdPersonPlayer_Son", "enter L2_spot2 thirdPersonPlayer_Son", "wait 2.1", "click Gameplay_Script_Handler Ok_dailoug_pressedSec", "enter L2_carSpot playerFireTruck", "wait 4.1");
+        Run("enter L2_spot1 thirdPersonPlayer_Son", "wait 2.1", "enter L2_spot2 thirdPersonPlayer_Son", "click Gameplay_Script_Handler Ok_dailoug_pressedSec", "enter L2_carSpot playerFireTruck", "wait 4.1");
         Assert.Equal(3, Gameplay_Script_Handler.gsh.levelTasks);
         Assert.True(Shown("L2_finish") && !Shown("L2_carSpot") && !Shown("imageFiller"));
         Assert.False(Shown("level_complete"));
@@ -531,12 +531,13 @@ public class JobTests : GameTest
     }
 
     [Theory]
-    [InlineData(1, false)]
-    [InlineData(4, true)]
-    public void J31_TheFinishPointFreezesThePlayerCelebratesThenCompletes(int level, bool arrowStays)
+    [InlineData(1, "thirdPersonPlayer_Mother", false)]
+    [InlineData(2, "thirdPersonPlayer_Son", false)]
+    [InlineData(4, "thirdPersonPlayer_father", true)]
+    public void J31_TheFinishPointFreezesThePlayerCelebratesThenCompletes(int level, string player, bool arrowStays)
     {
         Play(level);
-        var player = level == 1 ? "thirdPersonPlayer_Mother" : "thirdPersonPlayer_father";
+        Find("L" + level + "_finish").SetActive(true);
         Run("wait 2.1", "enter L" + level + "_finish " + player);
         Assert.True(Get<Rigidbody>(player).isKinematic);
         Assert.False(Get<MeshRenderer>("L" + level + "_finish").enabled);

@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -15,12 +16,11 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void Level10ShowsTheCompleteDialogOnceTheRateDialogHasBeenShown()
+    public void TheStoresRewardedVideoAddsNoCoinsWithItsFlagOff()
     {
-        PlayerPrefs.SetInt("rateDialoug_show", 1);
-        Play(10);
-        Run("click Gameplay_Script_Handler level_complete_dailoug 0", "wait 0.1");
-        Assert.True(Shown("level_complete") && !Shown("rate_us_dialoug"));
+        typeof(MyStoreHandler).GetField("inMyStoreRewardedAds", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(MyStoreHandler.myStoreInstance, false);
+        Run("click MyStoreHandler showRewardedAd");
+        Assert.Equal(0, MyStoreHandler.myStoreInstance.getTotalCoins());
     }
 
     [Fact]
@@ -46,12 +46,14 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void EnteringTheCarOnLevel6KeepsTheVehicleCameraOff()
+    public void OnLevel6TheMotherDrivesToTheFinishWithTheVehicleCameraOff()
     {
         Play(6);
         Run("enter L6_enterCar thirdPersonPlayer_Mother", "wait 2.1");
         Assert.True(Get<RCC_CarControllerV3>("playerCar").canControl);
         Assert.True(Shown("carcam") && !Shown("vehicleCam") && Shown("L6_finish") && Shown("vehicleControls"));
+        Run("enter L6_finish playerCar", "wait 5.1");
+        Assert.True(Shown("level_complete"));
     }
 
     [Fact]

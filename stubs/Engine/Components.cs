@@ -38,7 +38,6 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
     }
 
@@ -55,7 +54,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
+        internal float distance;
     }
 
     public static class Physics
@@ -75,7 +74,7 @@ namespace UnityEngine
 
         static bool Meets(Vector3 origin, Vector3 dir, BoxCollider box, out float near)
         {
-            var center = box.transform.position + box.center;
+            var center = box.transform.position;
             float far = float.MaxValue;
             near = float.MinValue;
             for (int axis = 0; axis < 3; axis++)

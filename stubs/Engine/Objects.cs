@@ -36,7 +36,6 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             if (obj is GameObject g) g.DestroyTree();
-            else if (obj is Component c && Alive(c)) { c.destroyed = true; c.Refresh(); c.gameObject.components.Remove(c); }
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -117,8 +116,6 @@ namespace UnityEngine
             Host.Refresh(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T GetComponent<T>() where T : class
         {
             foreach (var c in components) if (c is T found && !c.destroyed) return found;
@@ -171,7 +168,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public bool CompareTag(string t) { return owner.tag == t; }
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
 
