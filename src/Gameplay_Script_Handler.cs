@@ -533,7 +533,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
     }
     public void showAllControls() {
         if (thirdPersonControl) {
-            thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>().stopMovement = true;
+            thirdPersonControl.transform.GetChild(1).GetChild(2).GetComponent<InvectorJoystick>().stopMovement = false;
         }
         gp_3.SetActive(true);
     }
@@ -686,7 +686,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         //Hide All Gameplay Buttons.
         hide_all_game_play_buttons();
         //Slow Motion Call
-        StartCoroutine(delayedTimeScaler_Pause());
+        StartCoroutine("delayedTimeScaler_Pause");
 
         //Pause Dailoug is Visible
         pause_dailoug.SetActive(true);
@@ -716,7 +716,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
             gp_1.SetActive(true);
         }
         gp_1.SetActive(true);
-        //Resume Normal Time Scale Again
+        //Resume Normal Time Scale Again, first stopping a pause still waiting to slow time
+        StopCoroutine("delayedTimeScaler_Pause");
         Time.timeScale = 1;
 
         //Pause Dailoug is Hidden

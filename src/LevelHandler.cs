@@ -136,14 +136,14 @@ public class LevelHandler : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         temp.transform.GetChild(1).GetChild(1).gameObject.SetActive(true);
         yield return new WaitForSeconds(1.5f);
-        // The camera targets the FighterMom template's transform, not the clone made below.
-        temp.transform.GetChild(0).GetComponent<v3rdPersonCamera>().target=FighterMom.transform;
         yield return new WaitForSeconds(0.1f);
         // Child 1 is destroyed, so the clone added on the next lines becomes a new last child; the
         // child indices used above no longer hold afterwards.
         Destroy(temp.transform.GetChild(1).gameObject);
         GameObject fM = Instantiate(FighterMom);
         fM.transform.parent = temp.transform;
+        // The camera follows the clone that is played, not the FighterMom template.
+        temp.transform.GetChild(0).GetComponent<v3rdPersonCamera>().target=fM.transform;
         yield return new WaitForSeconds(0.2f);
         Gameplay_Script_Handler.gsh.show_all_game_play_buttons();
         DisplayFightButton();

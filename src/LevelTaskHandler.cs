@@ -38,10 +38,9 @@ public class LevelTaskHandler : MonoBehaviour
         {
             imageFiller.fillAmount += 0.005f;
             yield return new WaitForSeconds(0.01f);
-            // Each step starts a fresh coroutine rather than looping, so StopCoroutine with a new
-            // enumerator below does not halt the chain; leaving the spot works because
-            // inParkingSpot turns false.
-            StartCoroutine(delayedUpdateHandler());
+            // Each step starts a fresh coroutine by name rather than looping, so leaving the spot
+            // stops the chain by that name.
+            StartCoroutine("delayedUpdateHandler");
         }
         // Exact equality with 1 relies on Image.fillAmount being clamped to 0..1, so the last
         // increment lands at exactly 1.
@@ -92,7 +91,7 @@ public class LevelTaskHandler : MonoBehaviour
             inParkingSpot = true;
             imageParent.gameObject.SetActive(true);
             imageFiller.gameObject.SetActive(true);
-            StartCoroutine(delayedUpdateHandler());
+            StartCoroutine("delayedUpdateHandler");
         }else if(col.transform.root.GetComponent<vThirdPersonController>())
         {
             // The collider is disabled before the task is reported, so a second contact cannot
@@ -122,7 +121,7 @@ public class LevelTaskHandler : MonoBehaviour
             imageFiller.fillAmount = 0;
             imageParent.gameObject.SetActive(false);
             imageFiller.gameObject.SetActive(false);
-            StopCoroutine(delayedUpdateHandler());
+            StopCoroutine("delayedUpdateHandler");
         }else if (col.transform.root.GetComponent<vThirdPersonController>())
         {
 

@@ -23,6 +23,8 @@ public class MomTask : MonoBehaviour
     {
         if(other.CompareTag("Player"))
         {
+            // The collider is disabled on entry, so a second entry cannot start the sequence again.
+            GetComponent<BoxCollider>().enabled = false;
             Dialoguebox.SetActive(true);
             StartCoroutine(delayedBoxOff());
 
@@ -33,9 +35,6 @@ public class MomTask : MonoBehaviour
     IEnumerator delayedBoxOff()
     {
         yield return new WaitForSeconds(0.7f);
-        // The collider is disabled after 0.7 s rather than on entry, so entries within that time
-        // start another run of the sequence.
-        GetComponent<BoxCollider>().enabled = false;
         yield return new WaitForSeconds(1.5f);
         ItemTopick.SetActive(false);
         Dialoguebox.SetActive(true);

@@ -15,15 +15,14 @@ public class MomTask1 : MonoBehaviour
     {
         if(other.CompareTag("Player"))
         {
+            // The collider is disabled on entry, so a second entry cannot start the sequence again.
+            GetComponent<BoxCollider>().enabled = false;
             StartCoroutine(delayedBoxOff());
         }
     }
     IEnumerator delayedBoxOff()
     {
         yield return new WaitForSeconds(0.7f);
-        // Entries within 0.7 s can start the sequence more than once before the collider turns
-        // off.
-        GetComponent<BoxCollider>().enabled = false;
         yield return new WaitForSeconds(0.3f);
         Itemtohide.SetActive(false);
         yield return new WaitForSeconds(0.8f);

@@ -19,7 +19,8 @@ public class MomTask2 : MonoBehaviour
     {
         if(other.CompareTag("Player"))
         {
-           
+            // The collider is disabled on entry, so a second entry cannot start the swap again.
+            GetComponent<BoxCollider>().enabled = false;
             StartCoroutine(delayedBoxOff());
             pickup_btn.SetActive(true);
 
@@ -29,9 +30,6 @@ public class MomTask2 : MonoBehaviour
     IEnumerator delayedBoxOff()
     {
         yield return new WaitForSeconds(0.7f);
-        // Turning the collider off after 0.7 seconds keeps a second entry from starting the swap
-        // again.
-        GetComponent<BoxCollider>().enabled = false;    
         yield return new WaitForSeconds(0.3f);
         yield return new WaitForSeconds(0.8f);       
         gift2.SetActive(false);        

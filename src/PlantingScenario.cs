@@ -23,7 +23,7 @@ public class PlantingScenario : MonoBehaviour
             Vector3 forward = transform.TransformDirection(Vector3.forward);
         
          // Casting Ray
-            if (Physics.Raycast(transform.position, forward * rayDistance, out rayHit))
+            if (Physics.Raycast(transform.position, forward, out rayHit, rayDistance))
             {
                 Debug.Log(rayHit.collider.name);
                 Debug.Log("machutun3");
@@ -42,6 +42,8 @@ public class PlantingScenario : MonoBehaviour
                         {
                             Debug.Log("alcomplete");
                             StartCoroutine(delayedLevelComplete());
+                            // Turned off so that the next frames start no second completion.
+                            enabled = false;
                         }
                     }
 

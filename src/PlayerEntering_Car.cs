@@ -56,9 +56,8 @@ public class PlayerEntering_Car : MonoBehaviour
             Gameplay_Script_Handler.gsh.loadCarControls();
 
         }
-        // The level 3 and level 10 blocks are separate ifs, so each one also falls into the final
-        // if-else.
-        if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 10) //Get You In Mother-In-Laws Car(Wedding)
+        // Levels 3, 10 and 6 each take their own block; any other level takes the final else.
+        else if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 10) //Get You In Mother-In-Laws Car(Wedding)
         {
 
             Gameplay_Script_Handler.gsh.playerCar.GetComponent<RCC_CarControllerV3>().canControl = true;
@@ -73,7 +72,7 @@ public class PlayerEntering_Car : MonoBehaviour
 
         }
         // Level 6 turns the vehicle camera off while keeping carcam.
-        if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 6)//When Child Got Lost
+        else if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 6)//When Child Got Lost
         {
             
             Gameplay_Script_Handler.gsh.playerCar.GetComponent<RCC_CarControllerV3>().canControl = true;

@@ -11,7 +11,7 @@ public class ValueOfSlider : MonoBehaviour {
 		{
 			RaycastHit hit;
 			Vector3 fwd= transform.TransformDirection(Vector3.forward);
-			if(Physics.Raycast(transform.position,fwd * rayDistance,out hit)){
+			if(Physics.Raycast(transform.position,fwd,out hit,rayDistance)){
 					Debug.Log(hit.collider.name);
 				if(hit.collider.CompareTag("water"))
 				{
@@ -29,6 +29,8 @@ public class ValueOfSlider : MonoBehaviour {
 						{
 						
 							StartCoroutine(delayedLevelComplete());
+							// Turned off so that the next frames start no second completion.
+							enabled = false;
 							
 						}
 					}

@@ -18,6 +18,8 @@ public class ValueOfVaccumSlider : MonoBehaviour {
 			{
 				
 				StartCoroutine(delayedLevelComplete());
+				// Turned off so that the next frames start no second completion.
+				enabled = false;
 				
 			}
 		}

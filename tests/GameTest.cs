@@ -1,4 +1,7 @@
+using System.Collections;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using StandIn;
 using UnityEngine;
@@ -29,6 +32,13 @@ public abstract class GameTest
     protected static GameObject Find(string name) { return Commands.Find(name); }
     protected static T Get<T>(string name) where T : class { return Find(name).GetComponent<T>(); }
     protected static bool Shown(string name) { return Find(name).activeInHierarchy; }
+    /// <summary>The coroutines still running on that object's scripts, read from the stand-in
+    /// engine.</summary>
+    protected static int Running(string name)
+    {
+        var routines = (IEnumerable)typeof(Host).GetField("routines", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        return routines.Cast<object>().Count(r => ((MonoBehaviour)r.GetType().GetField("owner").GetValue(r)).gameObject == Find(name) && !(bool)r.GetType().GetField("done").GetValue(r));
+    }
     protected static AudioSource Channel(int child) { return SoundManager_Script._instance.transform.GetChild(child).GetComponent<AudioSource>(); }
 
     /// <summary>Loads the gameplay scene on that level, as the menu does.</summary>

@@ -349,6 +349,8 @@ public class JobTests : GameTest
         Run("click Gameplay_Script_Handler resume_game_play");
         Assert.Equal(1, Time.timeScale);
         Assert.True(!Shown("pause_dailoug") && Shown("gp_1") && Channel(0).isPlaying);
+        Run("key Escape", "wait 0.2", "click Gameplay_Script_Handler resume_game_play", "wait 0.5");
+        Assert.Equal(1, Time.timeScale);
         var handler = Gameplay_Script_Handler.gsh;
         Run("click Gameplay_Script_Handler restart_game_play", "wait 0.02");
         Assert.Equal(2, Scene);
@@ -486,7 +488,9 @@ public class JobTests : GameTest
         Run("exit L3_parking playerCar");
         Assert.Equal(0, filler.fillAmount);
         Assert.False(Shown("imageFiller"));
-        Run("enter L3_parking playerCar", "wait 4.1");
+        Run("enter L3_parking playerCar", "wait 1");
+        Assert.InRange(filler.fillAmount, 0.2f, 0.3f);
+        Run("wait 3.1");
         Assert.False(Shown("imageFiller") || Shown("gp_1"));
         Run("wait 3.1");
         Assert.True(Shown("level_complete"));
@@ -641,10 +645,16 @@ public class JobTests : GameTest
         Run("enter L" + level + "_water " + player);
         Assert.False(Get<MeshRenderer>("L" + level + "_water").enabled || Shown("thirdPersonControl"));
         Assert.True(Shown("sprayWater"));
-        Run("click Gameplay_Script_Handler sprayWater_ON", "wait 1");
+        var hose = Find("hoseInHand_Person");
+        hose.GetComponent<ValueOfSlider>().rayDistance = hose.GetComponent<PlantingScenario>().rayDistance = 5;
+        Run("click Gameplay_Script_Handler sprayWater_ON", "wait 0.2");
+        Assert.Equal(1, Gameplay_Script_Handler.gsh.fireSlider.value);
+        hose.GetComponent<ValueOfSlider>().rayDistance = hose.GetComponent<PlantingScenario>().rayDistance = 20;
+        Run("wait 1");
         Assert.Equal(afterOneSecond, Gameplay_Script_Handler.gsh.fireSlider.value, 2);
         Run("wait " + (toEmpty - 1));
         Assert.False(Shown("fireSlider"));
+        Assert.Equal(1, Running("hoseInHand_Person"));
         Run("wait 2.1");
         Assert.True(Shown("level_complete"));
     }
@@ -659,6 +669,7 @@ public class JobTests : GameTest
         Assert.Equal(0.6f, Gameplay_Script_Handler.gsh.fireSlider.value, 2);
         Run("wait 1.6");
         Assert.False(Shown("fireSlider"));
+        Assert.Equal(1, Running("VaccumMan"));
         Run("wait 2.1");
         Assert.True(Shown("level_complete"));
     }
@@ -701,10 +712,9 @@ public class JobTests : GameTest
         Assert.True(handler.SimpleMom == null && Shown("Placeholder") && !Shown("gp_1"));
         Run("wait 2.05");
         Assert.True(Shown("Effect0") && Shown("Effect1"));
-        Run("wait 1.5");
-        Assert.Same(handler.FighterMom.transform, Get<v3rdPersonCamera>("RigCamera").target);
-        Run("wait 0.35");
+        Run("wait 1.85");
         Assert.True(Shown("MomRig/FighterMom(Clone)") && Shown("ControlButton2") && Shown("ControlButton3") && Shown("gp_1"));
+        Assert.Same(Find("MomRig/FighterMom(Clone)").transform, Get<v3rdPersonCamera>("RigCamera").target);
         var rig = Find("MomRig").transform;
         Assert.Equal(new[] { "RigCamera", "Placeholder", "FighterMom(Clone)" }, Enumerable.Range(0, rig.childCount).Select(i => rig.GetChild(i).name));
         handler.EnemyKilled();

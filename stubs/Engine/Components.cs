@@ -60,14 +60,14 @@ namespace UnityEngine
     public static class Physics
     {
         /// <summary>The nearest active, enabled collider box that the ray meets in front of its
-        /// origin; a box the ray starts inside is not met.</summary>
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+        /// origin within maxDistance; a box the ray starts inside is not met.</summary>
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
         {
             hitInfo = new RaycastHit { distance = float.MaxValue };
             var dir = direction.normalized;
             foreach (var g in Host.Objects().Where(g => g.activeInHierarchy))
                 foreach (var box in g.components.OfType<BoxCollider>())
-                    if (box.enabled && Meets(origin, dir, box, out float t) && t < hitInfo.distance)
+                    if (box.enabled && Meets(origin, dir, box, out float t) && t < hitInfo.distance && t <= maxDistance)
                         hitInfo = new RaycastHit { collider = box, distance = t };
             return hitInfo.collider != null;
         }

@@ -248,6 +248,14 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartRoutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { Host.StopRoutine(this, routine); }
+        /// <summary>By name: the named method of this script, stopped by StopCoroutine with the same
+        /// name.</summary>
+        public Coroutine StartCoroutine(string methodName)
+        {
+            var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return Host.StartRoutine(this, (IEnumerator)method.Invoke(this, null), methodName);
+        }
+        public void StopCoroutine(string methodName) { Host.StopRoutine(this, methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 
