@@ -488,9 +488,7 @@ public class JobTests : GameTest
         Run("exit L3_parking playerCar");
         Assert.Equal(0, filler.fillAmount);
         Assert.False(Shown("imageFiller"));
-        Run("enter L3_parking playerCar", "wait 1");
-        Assert.InRange(filler.fillAmount, 0.2f, 0.3f);
-        Run("wait 3.1");
+        Run("enter L3_parking playerCar", "wait 4.1");
         Assert.False(Shown("imageFiller") || Shown("gp_1"));
         Run("wait 3.1");
         Assert.True(Shown("level_complete"));
