@@ -108,8 +108,8 @@ public class Gameplay_Script_Handler : MonoBehaviour {
     void Awake() {
         gsh = this;
         //Assigning Levels
-        totalLevels = new GameObject[(totalLevels_Parent.transform.childCount)];
-        for (int i = 0; i < (totalLevels_Parent.transform.childCount); i++) {
+        totalLevels = new GameObject[totalLevels_Parent.transform.childCount];
+        for (int i = 0; i < totalLevels_Parent.transform.childCount; i++) {
             totalLevels[i] = totalLevels_Parent.transform.GetChild(i).gameObject;
         }
         //Playing Gameplay Music

@@ -17,7 +17,7 @@ public class LevelCompletehandler : MonoBehaviour
             // Making the Rigidbody kinematic stops physics moving the player during the 4-second
             // sequence; the player object must have a Rigidbody or this throws.
             other.gameObject.GetComponent<Rigidbody>().isKinematic = true;
-            gameObject.transform.gameObject.GetComponent<MeshRenderer>().enabled = false;
+            gameObject.GetComponent<MeshRenderer>().enabled = false;
         }
     }
     IEnumerator ShowpArticles()

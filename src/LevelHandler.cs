@@ -68,8 +68,8 @@ public class LevelHandler : MonoBehaviour
             MomControls.SetActive(false);
             // The vehicle's first child is moved rather than the root, so child 0 must be the
             // driven body.
-            policeVehicle.transform.GetChild(0).gameObject.transform.position = Player.position;
-            policeVehicle.transform.GetChild(0).gameObject.transform.rotation = Player.rotation;
+            policeVehicle.transform.GetChild(0).position = Player.position;
+            policeVehicle.transform.GetChild(0).rotation = Player.rotation;
             policeVehicle.SetActive(true);
             vehicleControls.SetActive(true);
         }
@@ -99,8 +99,8 @@ public class LevelHandler : MonoBehaviour
             }
         }else if (vehicleLevel)
         {
-            policeVehicle.transform.GetChild(0).gameObject.transform.position = Player.position;
-            policeVehicle.transform.GetChild(0).gameObject.transform.rotation = Player.rotation;
+            policeVehicle.transform.GetChild(0).position = Player.position;
+            policeVehicle.transform.GetChild(0).rotation = Player.rotation;
             policeVehicle.SetActive(true);
             vehicleControls.SetActive(true);
         }

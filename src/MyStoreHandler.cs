@@ -99,7 +99,7 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
     /// </summary>
     public int assignCoinsPerLevel(int levelNumber)
     {
-        return totalRewardsPerLevel[levelNumber]; ;
+        return totalRewardsPerLevel[levelNumber];
     }
 
     bool returnCheckTotalCoinsForProduct(int productNumber)
@@ -212,7 +212,7 @@ public class MyStoreHandler : MonoBehaviour, IGSSInAppPurchases
             // Sets "Car0" to "Car4" to 1, which covers five cars.
             for (int i = 0; i < 5; i++)
             {
-                PlayerPrefs.SetInt("Car" + (i), 1);
+                PlayerPrefs.SetInt("Car" + i, 1);
             }
         }  
         if (Id.Equals(pelderixInApp.SKUS[6].ID))

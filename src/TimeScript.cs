@@ -66,14 +66,14 @@ public class TimeScript : MonoBehaviour
             seconds = TimerVal % 60;
             if (!Stop)
             {
-                TimerText.text = (string.Format("{0:00}:{1:00}", minutes, seconds)).ToString();
+                TimerText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             }
         }
         else
         {
             if (!Stop)
             {
-                TimerText.text = (TimerVal).ToString();
+                TimerText.text = TimerVal.ToString();
             }
         }
       
