@@ -13,14 +13,14 @@ public class LevelCompletehandler : MonoBehaviour
     {
         if(other.gameObject.tag == "Player")
         {
-            StartCoroutine(ShowpArticles());
+            StartCoroutine(ShowParticles());
             // Making the Rigidbody kinematic stops physics moving the player during the 4-second
             // sequence; the player object must have a Rigidbody or this throws.
             other.gameObject.GetComponent<Rigidbody>().isKinematic = true;
             gameObject.GetComponent<MeshRenderer>().enabled = false;
         }
     }
-    IEnumerator ShowpArticles()
+    IEnumerator ShowParticles()
     {
         if (Gameplay_Script_Handler.gsh.selectedLevel_Prefs == 1)
         {

@@ -3,13 +3,13 @@ using UnityEngine;
 public class checkPointIActive : MonoBehaviour 
 {
 
-	private checkPointManger CAR;
+	private checkPointManger man;
 	
 
 	// Use this for initialization
 	void Awake ()
 	{
-		CAR = GetComponentInParent<checkPointManger>();
+		man = GetComponentInParent<checkPointManger>();
 	}
 
 	/// <summary>
@@ -21,7 +21,7 @@ public class checkPointIActive : MonoBehaviour
 		if(col.gameObject.tag =="Player")
 		{
 			Debug.Log("Trigger");
-			CAR.NextCheckpoint();
+			man.NextCheckpoint();
 			gameObject.SetActive(false);
 		}
 	}
