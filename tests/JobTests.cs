@@ -8,11 +8,11 @@ using UnityEngine.UI;
 using UnityStandardAssets.Utility;
 using Xunit;
 
-/// <summary>One test for each job in JOBS.md, in its order.</summary>
+/// <summary>One test for each thing the game is meant to do, in play order.</summary>
 public class JobTests : GameTest
 {
     [Fact]
-    public void J01_SplashPlaysTheFlaggedMovieThenTheMenuAndKeepsOneSoundManagerAndStore()
+    public void SplashPlaysTheFlaggedMovieThenTheMenuAndKeepsOneSoundManagerAndStore()
     {
         Assert.Contains("[movie] PELDERIX.mp4", Log);
         Assert.Equal(1, Scene);
@@ -28,7 +28,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J02_SoundPlaysOnItsChannelsAndSavedVolumesComeBackOnTheSliders()
+    public void SoundPlaysOnItsChannelsAndSavedVolumesComeBackOnTheSliders()
     {
         Assert.Equal("mmSound", Channel(0).clip.name);
         Assert.True(Channel(0).isPlaying);
@@ -47,7 +47,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J03_MenuStartShowsTheStoresPrivacyLinkBannerLoadingScreenAndTheArmedAdOnce()
+    public void MenuStartShowsTheStoresPrivacyLinkBannerLoadingScreenAndTheArmedAdOnce()
     {
         Assert.Equal("https://gss.example/privacy", Menus_Script_Handler.msh.currentPrivacyLink);
         Assert.Equal("gssPrivacy", Get<Image>("privacyButton").sprite.name);
@@ -68,7 +68,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J04_EachLinkOpensItsUrl()
+    public void EachLinkOpensItsUrl()
     {
         foreach (var button in new[] { "privacyButton_Click", "rateUSButton", "moreAppsButton", "visitFacebook", "visitYoutube", "visitTwitter", "visitGooglePlus" })
             Run("click Menus_Script_Handler " + button);
@@ -78,7 +78,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J05_AboutUsAndSettingsDialogsOpenAndClose()
+    public void AboutUsAndSettingsDialogsOpenAndClose()
     {
         Run("click Menus_Script_Handler aboutUsDialoug true", "click Menus_Script_Handler settingsDialoug true");
         Assert.True(Shown("aboutUs_Dialoug") && Shown("settings_Dialoug"));
@@ -90,7 +90,7 @@ public class JobTests : GameTest
     [InlineData(1, 1, 0, "lowButton")]
     [InlineData(2, 3, 0, "mediumButton")]
     [InlineData(3, 5, 1, "highButton")]
-    public void J06_QualitySetsLevelVSyncAntiAliasingAndTheOnSprite(int choice, int level, int antiAliasing, string on)
+    public void QualitySetsLevelVSyncAntiAliasingAndTheOnSprite(int choice, int level, int antiAliasing, string on)
     {
         Run("click Menus_Script_Handler changeQuality_Settings " + choice);
         Assert.Equal(level, QualitySettings.GetQualityLevel());
@@ -101,7 +101,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J07_LevelSelectionOpensTheUnlockedLevelsAndEscapeGoesBackThenAsksForTheExitAd()
+    public void LevelSelectionOpensTheUnlockedLevelsAndEscapeGoesBackThenAsksForTheExitAd()
     {
         PlayerPrefs.SetInt("unlockLevel", 3);
         Run("click Menus_Script_Handler playButton");
@@ -125,7 +125,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J08_AnUnlockedLevelLoadsGameplayAndALockedOneDoesNothing()
+    public void AnUnlockedLevelLoadsGameplayAndALockedOneDoesNothing()
     {
         Run("wait 4", "click Menus_Script_Handler playButton", "click Menus_Script_Handler PlayLevel 3", "wait 0.1");
         Assert.Equal(1, Scene);
@@ -138,7 +138,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J09_TheMenusRewardedAdUnlocksOneMoreLevel()
+    public void TheMenusRewardedAdUnlocksOneMoreLevel()
     {
         Run("click Menus_Script_Handler playButton", "click Menus_Script_Handler showRewardedAd");
         Assert.Equal(2, PlayerPrefs.GetInt("unlockLevel"));
@@ -147,7 +147,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_MenuPurchasesAnswerUnpaidAndAPaidOneGrantsRemoveAdsAndAllLevels()
+    public void MenuPurchasesAnswerUnpaidAndAPaidOneGrantsRemoveAdsAndAllLevels()
     {
         Run("click Menus_Script_Handler unlockAllButtonPressed", "click Menus_Script_Handler RemoveAdsButtonPressed", "click Menus_Script_Handler RestoreButtonClick");
         Assert.Contains("Unlock All(Levels) InApp Canceled", Log);
@@ -165,7 +165,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_CoinsBalanceRewardsCostsAndTheStoresRewardedVideo()
+    public void CoinsBalanceRewardsCostsAndTheStoresRewardedVideo()
     {
         var store = MyStoreHandler.myStoreInstance;
         store.setTotalCoins(400);
@@ -179,7 +179,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_StorePurchasesCloseTheSheetUnpaidAndGrantEachSkuPaid()
+    public void StorePurchasesCloseTheSheetUnpaidAndGrantEachSkuPaid()
     {
         var store = MyStoreHandler.myStoreInstance;
         Find("MyStoreHandler/inAppSheet").SetActive(true);
@@ -200,7 +200,7 @@ public class JobTests : GameTest
     [Theory]
     [InlineData(6, true)]
     [InlineData(5, false)]
-    public void J13_VehicleSceneryFollowsTheLevelAndVehicle0IsSelectable(int level, bool city)
+    public void VehicleSceneryFollowsTheLevelAndVehicle0IsSelectable(int level, bool city)
     {
         PlayerPrefs.SetInt("Selected_level", level);
         Run("click VehicleSelection_Handler initializeData");
@@ -211,7 +211,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_BrowsingShowsTheCarsStatsLockAndCostAndMovesTheCamera()
+    public void BrowsingShowsTheCarsStatsLockAndCostAndMovesTheCamera()
     {
         Run("click VehicleSelection_Handler initializeData", "click VehicleSelection_Handler SelectionButtonEvent Right");
         Assert.True(Shown("leftButton") && Shown("rightButton") && Shown("vehicleStats1") && !Shown("vehicleStats0"));
@@ -228,7 +228,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_UnlockingACarNeedsEnoughCoins()
+    public void UnlockingACarNeedsEnoughCoins()
     {
         var store = MyStoreHandler.myStoreInstance;
         store.setTotalCoins(400);
@@ -250,7 +250,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_SelectingACarOpensTheColourPickerThenSavesItAndLoadsGameplay()
+    public void SelectingACarOpensTheColourPickerThenSavesItAndLoadsGameplay()
     {
         PlayerPrefs.SetInt("Car1", 1);
         Run("click VehicleSelection_Handler SelectionButtonEvent Right", "click VehicleSelection_Handler selectCurrentCar");
@@ -276,7 +276,7 @@ public class JobTests : GameTest
     [InlineData(8, "thirdPersonPlayer_Son", "CarSpot", "Cutscene8", 8)]
     [InlineData(9, "thirdPersonPlayer_father", "CarSpot", "Cutscene9", 9.5)]
     [InlineData(10, "thirdPersonPlayer_Mother", "CarStart", null, 0)]
-    public void J17_EachLevelStartsItsCharacterAtItsSpotsPlaysItsCutsceneThenShowsItsObjective(int level, string character, string carSpot, string cutscene, double controls)
+    public void EachLevelStartsItsCharacterAtItsSpotsPlaysItsCutsceneThenShowsItsObjective(int level, string character, string carSpot, string cutscene, double controls)
     {
         Play(level);
         Assert.Contains("User started playing : " + level, Log);
@@ -302,7 +302,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J18_ObjectiveOkStartsTheTimerAndButtonsAndTheSecondaryOkOnLevel2BringsTheTruck()
+    public void ObjectiveOkStartsTheTimerAndButtonsAndTheSecondaryOkOnLevel2BringsTheTruck()
     {
         Play(2);
         Run("wait 2.1", "click Gameplay_Script_Handler Ok_dailoug_pressed");
@@ -319,7 +319,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J19_TheTimerCountsDownTurnsRedBelow30AndFailsTheLevelAt0()
+    public void TheTimerCountsDownTurnsRedBelow30AndFailsTheLevelAt0()
     {
         Play(1);
         Get<TimeScript>("Gameplay_Script_Handler").TimerVal = 32;
@@ -337,7 +337,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J20_PauseStopsTimeAndShowsTheAdThenResumeRestartAndHome()
+    public void PauseStopsTimeAndShowsTheAdThenResumeRestartAndHome()
     {
         Play(1);
         Run("wait 2.1", "click Gameplay_Script_Handler Ok_dailoug_pressed", "wait 2.1", "key Escape");
@@ -360,7 +360,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J21_CompletingUnlocksTheNextLevelAndNextGoesOnThenAfterLevel10ToLevelSelection()
+    public void CompletingUnlocksTheNextLevelAndNextGoesOnThenAfterLevel10ToLevelSelection()
     {
         Play(1);
         Run("click Gameplay_Script_Handler level_complete_dailoug 0", "wait 1.1");
@@ -389,7 +389,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J22_FailingShowsTheFailDialogAndOnlyTheFirstResultCounts()
+    public void FailingShowsTheFailDialogAndOnlyTheFirstResultCounts()
     {
         Play(1);
         Run("click Gameplay_Script_Handler level_fail_dailoug", "wait 1.1");
@@ -403,7 +403,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J23_Level2TaskChainFadesDressesOpensTheSecondaryObjectiveAndPutsTheFatherAtTheTruck()
+    public void Level2TaskChainFadesDressesOpensTheSecondaryObjectiveAndPutsTheFatherAtTheTruck()
     {
         Play(2);
         Run("click Gameplay_Script_Handler taskHandler 2");
@@ -421,7 +421,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J24_TheDoorButtonOpensTheHousesDoor()
+    public void TheDoorButtonOpensTheHousesDoor()
     {
         Play(9);
         Run("click Gameplay_Script_Handler showDoorOpenBtn");
@@ -432,7 +432,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J25_ClothesHandlersSwapOutfitsAndPantsTexture()
+    public void ClothesHandlersSwapOutfitsAndPantsTexture()
     {
         Play(2);
         var pants = Gameplay_Script_Handler.gsh.pantsMaterial;
@@ -445,7 +445,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J26_SprayAndVacuumTakeTheFathersPlaceAndOffRestoresControlsOnce()
+    public void SprayAndVacuumTakeTheFathersPlaceAndOffRestoresControlsOnce()
     {
         Play(9);
         Run("wait 9.6");
@@ -469,7 +469,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J27_RateUsInGameplayOpensTheRateUrl()
+    public void RateUsInGameplayOpensTheRateUrl()
     {
         Play(1);
         Run("click Gameplay_Script_Handler rateUSButton");
@@ -478,7 +478,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J28_TheBarFillsWhileTheCarStaysAndTheFinalSpotCompletesTheLevel()
+    public void TheBarFillsWhileTheCarStaysAndTheFinalSpotCompletesTheLevel()
     {
         Play(3);
         Run("wait 2.1", "enter playerCarEnter thirdPersonPlayer_father", "wait 2.1", "enter L3_parking playerCar", "wait 1");
@@ -495,7 +495,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J28_ACarSpotOnTheWayRunsTheTaskStepAndShowsTheNextTrigger()
+    public void ACarSpotOnTheWayRunsTheTaskStepAndShowsTheNextTrigger()
     {
         Play(2);
         Run("enter L2_spot1 thirdPersonPlayer_Son", "wait 2.1", "enter L2_spot2 thirdPersonPlayer_Son", "click Gameplay_Script_Handler Ok_dailoug_pressedSec", "enter L2_carSpot playerFireTruck", "wait 4.1");
@@ -505,7 +505,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J29_AnOnFootSpotRunsTheTaskStepShowsTheNextTriggerAndTheFire()
+    public void AnOnFootSpotRunsTheTaskStepShowsTheNextTriggerAndTheFire()
     {
         Play(2);
         Run("enter L2_spot1 thirdPersonPlayer_Son");
@@ -515,7 +515,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J30_EnteringTheCarFadesThenHandsOverCarControlOrWalking()
+    public void EnteringTheCarFadesThenHandsOverCarControlOrWalking()
     {
         Play(3);
         Run("wait 2.1", "enter playerCarEnter thirdPersonPlayer_father");
@@ -536,7 +536,7 @@ public class JobTests : GameTest
     [InlineData(1, "thirdPersonPlayer_Mother", false)]
     [InlineData(2, "thirdPersonPlayer_Son", false)]
     [InlineData(4, "thirdPersonPlayer_father", true)]
-    public void J31_TheFinishPointFreezesThePlayerCelebratesThenCompletes(int level, string player, bool arrowStays)
+    public void TheFinishPointFreezesThePlayerCelebratesThenCompletes(int level, string player, bool arrowStays)
     {
         Play(level);
         Find("L" + level + "_finish").SetActive(true);
@@ -555,7 +555,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J32_HandOverTasksShowDialoguesAndSwapItems()
+    public void HandOverTasksShowDialoguesAndSwapItems()
     {
         Play(4);
         Run("enter L4_MomTask thirdPersonPlayer_father");
@@ -581,7 +581,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J33_EachShelfOpensOnEntryClosesWhenBothItemsAreTakenAndTheListClosesAfter8Picks()
+    public void EachShelfOpensOnEntryClosesWhenBothItemsAreTakenAndTheListClosesAfter8Picks()
     {
         Play(5);
         Run("enter L5_clothes thirdPersonPlayer_father");
@@ -599,7 +599,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J34_ChangingClothesHidesTheShirtFadesThenShowsTheFinishAndTheNewTexture()
+    public void ChangingClothesHidesTheShirtFadesThenShowsTheFinishAndTheNewTexture()
     {
         Play(8);
         var clothes = Get<changeclothes>("L8_clothes");
@@ -614,7 +614,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J35_PianoKeysPlayBrieflyAndPianoplayLeadsOn()
+    public void PianoKeysPlayBrieflyAndPianoplayLeadsOn()
     {
         Play(8);
         Run("click piano blackkeyspressed BlackKey0");
@@ -636,7 +636,7 @@ public class JobTests : GameTest
     [Theory]
     [InlineData(6, "thirdPersonPlayer_Mother", 0.8f, 5.1)]
     [InlineData(7, "thirdPersonPlayer_Daughter", 0.75f, 4.1)]
-    public void J36_TheHoseAimedAtWaterDrainsTheSliderAndEmptyCompletesTheLevel(int level, string player, float afterOneSecond, float toEmpty)
+    public void TheHoseAimedAtWaterDrainsTheSliderAndEmptyCompletesTheLevel(int level, string player, float afterOneSecond, float toEmpty)
     {
         Play(level);
         if (level == 7) Run("enter L7_piano " + player, "wait 0.6");
@@ -658,7 +658,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J37_TheVacuumDrainsTheSliderAndEmptyCompletesLevel9()
+    public void TheVacuumDrainsTheSliderAndEmptyCompletesLevel9()
     {
         Play(9);
         Run("enter L9_vacuum thirdPersonPlayer_father");
@@ -673,7 +673,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J38_CheckpointsAdvanceTheManagerOnceAndHide()
+    public void CheckpointsAdvanceTheManagerOnceAndHide()
     {
         Play(3);
         var manager = Get<checkPointManger>("L3_checkpoints");
@@ -688,7 +688,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J39_TrafficPausesWhileThePlayerIsInsideAndResumesOnExit()
+    public void TrafficPausesWhileThePlayerIsInsideAndResumesOnExit()
     {
         Play(3);
         var parts = Enumerable.Range(4, 4).Select(i => Get<AutoMoveAndRotate>("TrafficPart" + i)).ToArray();
@@ -701,7 +701,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J40_LevelHandlerSetsUpPersonModeTransformsTheMotherAndSwitchesModes()
+    public void LevelHandlerSetsUpPersonModeTransformsTheMotherAndSwitchesModes()
     {
         Play(4);
         var handler = Get<LevelHandler>("L4_LevelHandler");
@@ -729,7 +729,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J41_SmallTriggersShowParticlesRunTheShutterAndPlantsShowAtStart()
+    public void SmallTriggersShowParticlesRunTheShutterAndPlantsShowAtStart()
     {
         Play(1);
         Run("enter L1_partical thirdPersonPlayer_Mother");
